@@ -11,9 +11,9 @@ namespace EnCore.SqLiteLocalCache;
 public class SQLiteLocalCacheStore : SQLiteStore, ISqLiteLocalCacheStore
 {
     IStringSerializer _serializer;
-    public SQLiteLocalCacheStore(IStringSerializer serilizer) : base("local_data_cache", Service<ISQLitePathManager>.GetInstance().CacheDirectoryPath)
+    public SQLiteLocalCacheStore(IStringSerializer serializer) : base("local_data_cache", Service<ISQLitePathManager>.GetInstance().CacheDirectoryPath)
     {
-        _serializer = serilizer;
+        _serializer = serializer;
     }
 
     /// <summary>
